@@ -630,9 +630,14 @@ public class Engine : MonoBehaviour
 			_ActionIndex = 0;
 			_PatternIndex++;
 
-			// Each completed pattern shortens the action time by 5 percent: 4 s becomes 3.8 s,
-			// then 3.61 s; the animator speed rises by 5 percent up to SpeedAnimatorFinish.
+			// Each completed pattern shortens the action time by 5 percent down to TimeActionMax:
+			// 4 s becomes 3.8 s, then 3.61 s; the animator speed rises by 5 percent up to
+			// SpeedAnimatorFinish.
 			_TimeAction *= TimeActionProgress;
+			if (_TimeAction < TimeActionMax)
+			{
+				_TimeAction = TimeActionMax;
+			}
 			_SpeedAnimator *= SpeedAnimatorProgress;
 			_TimeToNextPattern = TimeToNextPattern;
 

@@ -300,7 +300,7 @@ public class MouseGesture : MonoBehaviour
 
         for (int i = 1; i <= lenA; i++)
         {
-            for (int j = 1; j < lenB; j++)
+            for (int j = 1; j <= lenB; j++)
             {
                 difAngleTable[i][j] = _DifAngle(a[i - 1], b[j - 1]);
             }
@@ -320,7 +320,7 @@ public class MouseGesture : MonoBehaviour
         int cost = 0;
         for (int i = 1; i <= lenA; i++)
         {
-            for (int j = 1; j < lenB; j++)
+            for (int j = 1; j <= lenB; j++)
             {
                 cost = difAngleTable[i][j];
                 int top = levTable[i - 1][j] + cost;
@@ -333,8 +333,8 @@ public class MouseGesture : MonoBehaviour
             }
         }
         
-	    // With 0 or 1 recorded moves this reads column 0, which is the 100000 border for any
+	    // With no recorded move this reads column 0, which is the 100000 border for any
 	    // non-empty pattern.
-	    return levTable[lenA][System.Math.Max(1, lenB) - 1];
+	    return levTable[lenA][lenB];
     }
 }

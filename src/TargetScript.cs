@@ -269,7 +269,7 @@ public class TargetScript : MonoBehaviour
 	public void FadeGood()
 	{
 		//green
-		_CurrentTarget.renderer.material.color = new Color(0, 255 - 26, 64 + 28, 1);
+		_CurrentTarget.renderer.material.color = new Color(0, (255 - 26) / 255f, (64 + 28) / 255f, 1);
 
 		//init fade
 		_TimeToFade = TimeToFade;

@@ -100,10 +100,10 @@ public class TopActionScript : MonoBehaviour
 				// Disabling the collider stops further trigger events for this target.
 				_BoxCollider.enabled = false;
 				
-				Arrow.renderer.material.color = new Color(255, 255 - 216, 255 - 185);
-				Turn.renderer.material.color = new Color(255, 255 - 216, 255 - 185);
-				Bomb.renderer.material.color = new Color(255, 255 - 216, 255 - 185);
-				Purplz.renderer.material.color = new Color(255, 255 - 216, 255 - 185);
+				Arrow.renderer.material.color = new Color(1, (255 - 216) / 255f, (255 - 185) / 255f);
+				Turn.renderer.material.color = new Color(1, (255 - 216) / 255f, (255 - 185) / 255f);
+				Bomb.renderer.material.color = new Color(1, (255 - 216) / 255f, (255 - 185) / 255f);
+				Purplz.renderer.material.color = new Color(1, (255 - 216) / 255f, (255 - 185) / 255f);
 				
 				OnTargetStop(gameObject, _Type);
 				OnTargetStop = null;
@@ -254,10 +254,10 @@ public class TopActionScript : MonoBehaviour
 
 		if(isGood)
 		{
-			Arrow.renderer.material.color = new Color(0, 255 - 26, 64 + 28);
-			Turn.renderer.material.color = new Color(0, 255 - 26, 64 + 28);
-			Bomb.renderer.material.color = new Color(0, 255 - 26, 64 + 28);
-			Purplz.renderer.material.color = new Color(0, 255 - 26, 64 + 28);
+			Arrow.renderer.material.color = new Color(0, (255 - 26) / 255f, (64 + 28) / 255f);
+			Turn.renderer.material.color = new Color(0, (255 - 26) / 255f, (64 + 28) / 255f);
+			Bomb.renderer.material.color = new Color(0, (255 - 26) / 255f, (64 + 28) / 255f);
+			Purplz.renderer.material.color = new Color(0, (255 - 26) / 255f, (64 + 28) / 255f);
 		}
 		else
 		{

@@ -47,12 +47,14 @@ public class JobTests
 		Engine engine = scene.Engine;
 		Play.Swipe(100, 0);
 		Assert.Equal("0010", engine.UIScore.text);
+		Color color = engine.Target.Arrow.renderer.material.color;
+		Assert.Equal((0F, 229 / 255F, 92 / 255F), (color.r, color.g, color.b));
 		Play.Frames(30);
 
 		// The bottom arrow shows: a right stroke is wrong.
 		Play.Swipe(100, 0);
 		Assert.Equal("loose", engine.Lifes[2].GetComponent<Animator>().State);
-		Color color = engine.Target.Arrow.renderer.material.color;
+		color = engine.Target.Arrow.renderer.material.color;
 		Assert.Equal((255F, 0F, 0F), (color.r, color.g, color.b));
 		Play.Frames(30);
 		Play.Swipe(100, 0);
@@ -120,9 +122,13 @@ public class JobTests
 		Assert.Equal(2, calls.Count);
 		Play.Frames(20);
 		Assert.Equal(new[] { "next ARROW_LEFT", "start", "stop" }, calls);
+		Color color = targets[1].renderer.material.color;
+		Assert.Equal((1F, 39 / 255F, 70 / 255F), (color.r, color.g, color.b));
 
 		Transform transform = top.transform;
 		script.Remove(true);
+		color = targets[3].renderer.material.color;
+		Assert.Equal((0F, 229 / 255F, 92 / 255F), (color.r, color.g, color.b));
 		Play.Frames(3);
 		Assert.InRange(transform.localScale.x, 0.1F, 0.9F);
 		Play.Frames(5);

@@ -24,14 +24,16 @@ public class PartTests
 	}
 
 	[Fact]
-	public void APressIsATapAOneMoveStrokeATapEventAndAScribbleNoMatch()
+	public void APressIsATapEveryMoveCostsAndAScribbleIsNoMatch()
 	{
 		List<GestureEvent> events = Play.Gestures(Play.Start());
 		Play.Stroke(480, 320);
 		Assert.Equal(new[] { "startCapture", "capturing", "stopCapture", "gestureMatch" }, events.Select(e => e.Type));
 		Assert.Equal(("TAP", 0), (events.Last().Datas, events.Last().Fiability));
 		Play.Stroke(480, 320, 580, 320);
-		Assert.Equal("gestureTap", events.Last().Type);
+		Assert.Equal(("R", 0), (events.Last().Datas, events.Last().Fiability));
+		Play.Stroke(480, 320, 580, 320, 680, 320, 780, 220);
+		Assert.Equal(("R", 1), (events.Last().Datas, events.Last().Fiability));
 		Play.Stroke(Enumerable.Range(0, 25).SelectMany(i => new[] { 480 + i % 2 * 100, 320 }).ToArray());
 		Assert.Equal("gestureNoMatch", events.Last().Type);
 	}
