@@ -45,7 +45,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Object FindObjectOfType(Type type)
 		{
-			return Player._Objects.Where(o => o.activeSelf).SelectMany(o => o._Components).FirstOrDefault(type.IsInstanceOfType);
+			return Player._Live<Component>(true).FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public static bool operator ==(Object a, Object b)
