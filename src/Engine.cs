@@ -309,19 +309,19 @@ public class Engine : MonoBehaviour
 	{
 		switch (gestureEvent.Type)
 		{
-			case "startCapture":
+			case GestureEvent.START_CAPTURE:
 				FTU.SetActive(false);
 				Purplzs.SetActive(true);
 
 				_CreateTrail();
 				break;
-			case "stopCapture":
+			case GestureEvent.STOP_CAPTURE:
 				break;
-			case "capturing":
+			case GestureEvent.CAPTURING:
 				_MoveTrail();
 				break;
 
-			case "gestureTap":
+			case GestureEvent.GESTURE_TAP:
 				Debug.Log("GESTURE_TAP");
 
 				// NONE means the current target is already resolved, so further input is ignored
@@ -346,7 +346,7 @@ public class Engine : MonoBehaviour
 				}
 				break;
 
-			case "gestureMatch":
+			case GestureEvent.GESTURE_MATCH:
 				Debug.Log("GESTURE_MATCH -> " + gestureEvent.Datas + " - " + gestureEvent.Fiability);
 
 				if (_TargetActionType == ActionTypes.NONE)
@@ -429,7 +429,7 @@ public class Engine : MonoBehaviour
 				}
 				break;
 
-			case "gestureNoMatch":
+			case GestureEvent.GESTURE_NO_MATCH:
 				if (_TargetActionType == ActionTypes.NONE)
 				{
 					return;

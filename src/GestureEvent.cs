@@ -6,7 +6,7 @@ using UnityEngine;
 public class GestureEvent
 {
 	/// <summary>
-	/// These strings must equal the case labels in Engine._OnGestureEvent.
+	/// Event types that MouseGesture reports and Engine._OnGestureEvent handles.
 	/// </summary>
 	public const string START_CAPTURE = "startCapture";
 	public const string STOP_CAPTURE = "stopCapture";

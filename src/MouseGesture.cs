@@ -167,7 +167,7 @@ public class MouseGesture : MonoBehaviour
 
 
         // Dispatched on every fixed step while capturing, even when no move was recorded.
-        _Dispatch(new GestureEvent("capturing"));
+        _Dispatch(new GestureEvent(GestureEvent.CAPTURING));
     }
 
     //=======================================
@@ -189,7 +189,7 @@ public class MouseGesture : MonoBehaviour
         _moves = new List<double>();
         _points = new List<Vector3>();
         
-        _Dispatch(new GestureEvent("startCapture"));
+        _Dispatch(new GestureEvent(GestureEvent.START_CAPTURE));
 
         Vector3 mousePosition = Input.mousePosition;
         // Stored with the same y negation as _CaptureHandler, so the first delta is measured
@@ -203,7 +203,7 @@ public class MouseGesture : MonoBehaviour
     {
         _canCapture = false;
 
-        _Dispatch(new GestureEvent("stopCapture"));
+        _Dispatch(new GestureEvent(GestureEvent.STOP_CAPTURE));
         _MatchGesture();
     }
 
@@ -235,11 +235,11 @@ public class MouseGesture : MonoBehaviour
 
         if (gestOrientation != null)
         {
-            _Dispatch(new GestureEvent("gestureMatch", gestOrientation.Datas, minCost));
+            _Dispatch(new GestureEvent(GestureEvent.GESTURE_MATCH, gestOrientation.Datas, minCost));
         }
         else if ((cost == 100000) && (gest.Count == 1))
         {
-            _Dispatch(new GestureEvent("gestureTap"));     
+            _Dispatch(new GestureEvent(GestureEvent.GESTURE_TAP));     
         }
         else
         {
@@ -252,7 +252,7 @@ public class MouseGesture : MonoBehaviour
                 Debug.Log("GESTURE_NO_MATCH -> nbGestures: " + nbGestures + " - cost: " + cost);
             }
             
-            _Dispatch(new GestureEvent("gestureNoMatch"));   
+            _Dispatch(new GestureEvent(GestureEvent.GESTURE_NO_MATCH));   
         }
     }
 
