@@ -80,7 +80,7 @@ public class MouseGesture : MonoBehaviour
     //  PUBLIC METHODS
     //###################################################################################################
     //=======================================
-    public void AddGesture(string o, string gesture)
+    public void AddGesture(string datas, string gesture)
     {
         // Each character is one sector from 0 to 7, and "." means a tap. Any other non-digit
         // character makes Convert.ToInt16 throw FormatException.
@@ -98,7 +98,7 @@ public class MouseGesture : MonoBehaviour
             }
         }
 
-        _gestures.Add(new GestureInfo(o, move));
+        _gestures.Add(new GestureInfo(datas, move));
     }
 
 
@@ -134,7 +134,7 @@ public class MouseGesture : MonoBehaviour
         {
             // Entry k works out to floor(0.08 * k), so about 100 buckets map onto 8 sectors. For
             // example, k = 31 gives 2.48, which is sector 2.
-            _anglesMap.Add(System.Math.Floor(System.Convert.ToDouble((currentAngle + (_sectorRad / 2.0)) / _sectorRad)));
+            _anglesMap.Add(System.Math.Floor((currentAngle + (_sectorRad / 2.0)) / _sectorRad));
         }
     }
     
@@ -175,7 +175,7 @@ public class MouseGesture : MonoBehaviour
     {
         // Shifting by half a sector makes each sector start at its own boundary. For a downward
         // drag, pi/2 + pi/8 = 5pi/8, which is 31.25% of a turn, so index 31 and sector 2.
-        double angle = System.Math.Atan2(System.Convert.ToDouble(dy), System.Convert.ToDouble(dx)) + (_sectorRad / 2.0);
+        double angle = System.Math.Atan2(dy, dx) + (_sectorRad / 2.0);
         if (angle < 0.0) angle += 2.0 * System.Math.PI;
         // The angle is in [0, 2pi), so the index stays between 0 and 99.
         int angleFlooredIndex = (int) System.Math.Floor((angle / (2.0 * System.Math.PI)) * 100);
@@ -215,7 +215,7 @@ public class MouseGesture : MonoBehaviour
         int cost = 0;
 
         List<int> gest = null;
-        GestureInfo gestOrientation = null;
+        GestureInfo bestGesture = null;
 
         for (var gestNo = 0; gestNo < nbGestures; gestNo++)
         {
@@ -223,19 +223,18 @@ public class MouseGesture : MonoBehaviour
             cost = _CostLevel(gest, _moves);
             
 
-            uint fiability = DEFAULT_FIABILITY;
             // Strict < keeps the earliest-added pattern when two have the same cost.
-            if(cost <= fiability && cost < minCost)
+            if(cost <= DEFAULT_FIABILITY && cost < minCost)
             {
                 minCost = cost;
-                gestOrientation = _gestures[gestNo];
+                bestGesture = _gestures[gestNo];
             }
             
         }
 
-        if (gestOrientation != null)
+        if (bestGesture != null)
         {
-            _Dispatch(new GestureEvent(GestureEvent.GESTURE_MATCH, gestOrientation.Datas, minCost));
+            _Dispatch(new GestureEvent(GestureEvent.GESTURE_MATCH, bestGesture.Datas, minCost));
         }
         else if ((cost == 100000) && (gest.Count == 1))
         {
