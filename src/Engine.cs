@@ -720,8 +720,8 @@ public class Engine : MonoBehaviour
 	/// <summary>
 	/// Plays the action with "values" from the parameter actionType.
 	/// </summary>
-	/// <param name="_TargetActionType">Target action type.</param>
-	private void _PlayAction(ActionTypes _TargetActionType)
+	/// <param name="actionType">Action type.</param>
+	private void _PlayAction(ActionTypes actionType)
 	{
 		if (Lifes == null)
 		{
@@ -732,8 +732,8 @@ public class Engine : MonoBehaviour
 
 		while (c-- > 0)
 		{
-			Lifes[c].GetComponent<PurplzScript>().PlayAction(_TargetActionType, _SpeedAnimator);
-			LifesReflect[c].GetComponent<PurplzScript>().PlayAction(_TargetActionType, _SpeedAnimator);
+			Lifes[c].GetComponent<PurplzScript>().PlayAction(actionType, _SpeedAnimator);
+			LifesReflect[c].GetComponent<PurplzScript>().PlayAction(actionType, _SpeedAnimator);
 		}
 	}
 
@@ -829,7 +829,7 @@ public class Engine : MonoBehaviour
 		{
 			// Each pattern is a comma-separated list of action tokens; spaces are kept and would
 			// not match any token.
-			_Patterns.Add(Patterns[d].Split(System.Convert.ToChar(",")));
+			_Patterns.Add(Patterns[d].Split(','));
 			d++;
 		}
 	}
@@ -845,13 +845,13 @@ public class Engine : MonoBehaviour
 			// Icons with index below StartLife start visible; with StartLife 3, icons 0 to 2 show.
 			if (StartLife > c)
 			{
-				Lifes[c].gameObject.GetComponent<PurplzScript>().ShowPurplz();
-				LifesReflect[c].gameObject.GetComponent<PurplzScript>().ShowPurplz();
+				Lifes[c].GetComponent<PurplzScript>().ShowPurplz();
+				LifesReflect[c].GetComponent<PurplzScript>().ShowPurplz();
 			}
 			else
 			{
-				Lifes[c].gameObject.GetComponent<PurplzScript>().HidePurplz();
-				LifesReflect[c].gameObject.GetComponent<PurplzScript>().HidePurplz();
+				Lifes[c].GetComponent<PurplzScript>().HidePurplz();
+				LifesReflect[c].GetComponent<PurplzScript>().HidePurplz();
 			}
 		}
 	}
