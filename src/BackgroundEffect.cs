@@ -198,7 +198,7 @@ public class BackgroundEffect : MonoBehaviour
 	{
 		if (backgrounds == null)
 		{
-			return default(List<Color>);
+			return null;
 		}
 
 		List<Color> colors = new List<Color>();

@@ -68,7 +68,7 @@ public class TopActionScript : MonoBehaviour
 		_PositionStart = new Vector2(-vScreenWorldRef.x - 1f, vScreenWorldRef.y);
 		// Starts one unit outside the left edge and ends one unit outside the right. This holds
 		// only while the camera is centred on x = 0. With a right edge at 5 this gives -6 to 6.
-		_PositionFinish = new Vector3(_PositionStart.x + (vScreenWorldRef.x * 2) + 2, vScreenWorldRef.y);
+		_PositionFinish = new Vector2(_PositionStart.x + (vScreenWorldRef.x * 2) + 2, vScreenWorldRef.y);
 	}
 
 	//=======================================
